@@ -409,5 +409,79 @@ namespace fatality.Framework.Menu.Modules
             int state = branch * 1 + 28;
             nextState = state;
         }
+
+        /// <summary>
+        /// Puts themeindex back to 0 once CheckThemeWrap has matched and gives nextState 14, so
+        /// that theme 0's colours apply.
+        /// </summary>
+        private static void WrapTheme(ref int nextState, ref int exitCode, ref int unusedInt, ref bool isTheme0, ref bool isTheme1, ref object unusedObject, ref bool isTheme2, ref bool isTheme3, ref bool isTheme4, ref bool isTheme5, ref bool isTheme6, ref bool isTheme7, ref bool isTheme8, ref bool isThemeWrap)
+        {
+            themeindex = 0f;
+            nextState = 14;
+        }
+
+        private delegate void Handler(ref int nextState, ref int exitCode, ref int unusedInt);
+
+        private delegate void ThemeHandler(ref int nextState, ref int exitCode, ref int unusedInt, ref bool isTheme0, ref bool isTheme1, ref object unusedObject, ref bool isTheme2, ref bool isTheme3, ref bool isTheme4, ref bool isTheme5, ref bool isTheme6, ref bool isTheme7, ref bool isTheme8, ref bool isThemeWrap);
+
+        /// <summary>
+        /// The theme handler for each nextState from 14 to 33.
+        /// </summary>
+        private static readonly ThemeHandler[] themeStates =
+        {
+            ApplyLightTheme, CheckThemeOne, CheckThemeTwo, CheckThemeTwo, CheckThemeThree, CheckThemeThree,
+            CheckThemeFour, CheckThemeFour, CheckThemeFive, CheckThemeFive, CheckThemeSix, CheckThemeSix,
+            CheckThemeSeven, CheckThemeSeven, CheckThemeEight, CheckThemeEight, CheckThemeWrap, CheckThemeWrap,
+            WrapTheme, RefreshMenu,
+        };
+
+        private static void Run(Handler handler)
+        {
+            int nextState = 0, exitCode = 0, unusedInt = 0;
+            handler(ref nextState, ref exitCode, ref unusedInt);
+        }
+
+        /// <summary>
+        /// Runs the handler, then follows nextState from handler to handler until one sets exitCode,
+        /// which no handler sets to -1.
+        /// </summary>
+        private static void RunTheme(ThemeHandler handler)
+        {
+            int nextState = 0, exitCode = -1, unusedInt = 0;
+            bool isTheme0 = false, isTheme1 = false, isTheme2 = false, isTheme3 = false, isTheme4 = false, isTheme5 = false, isTheme6 = false, isTheme7 = false, isTheme8 = false, isThemeWrap = false;
+            object unusedObject = null;
+            while (true)
+            {
+                handler(ref nextState, ref exitCode, ref unusedInt, ref isTheme0, ref isTheme1, ref unusedObject, ref isTheme2, ref isTheme3, ref isTheme4, ref isTheme5, ref isTheme6, ref isTheme7, ref isTheme8, ref isThemeWrap);
+                if (exitCode != -1)
+                    return;
+                handler = themeStates[nextState - 14];
+            }
+        }
+
+        public static void ToggleRounding() => Run(ToggleRounding);
+        public static void EnableDisconnectButton() => Run(EnableDisconnectButton);
+        public static void DisableDisconnectButton() => Run(DisableDisconnectButton);
+        public static void EnableNotifications() => Run(EnableNotifications);
+        public static void DisableNotifications() => Run(DisableNotifications);
+        public static void EnableFpsCounter() => Run(EnableFpsCounter);
+        public static void DisableFpsCounter() => Run(DisableFpsCounter);
+        public static void SetRightHanded() => Run(SetRightHanded);
+        public static void SetLeftHanded() => Run(SetLeftHanded);
+        public static void ResetTheme() => Run(ResetTheme);
+        public static void NextTheme() => RunTheme(NextTheme);
+        public static void RefreshMenu() => RunTheme(RefreshMenu);
+
+        public static void OpenCategory(int category)
+        {
+            int nextState = 0, exitCode = 0, unusedInt = 0;
+            OpenCategory(ref nextState, ref exitCode, ref unusedInt, category);
+        }
+
+        public static void SetButtonsType(int category)
+        {
+            int nextState = 0, exitCode = 0, unusedInt = 0;
+            SetButtonsType(ref nextState, ref exitCode, ref unusedInt, category);
+        }
     }
 }
