@@ -47,7 +47,8 @@ namespace peltevan
 
         private void RenderElf(ElfType type)
         {
-            StartCoroutine(ElfManager.Instance.InitializeElf(CachedRigs[(int)type], RecordingPath(type), true, 0, true));
+            if (CachedRigs.Count > (int)type)
+                StartCoroutine(ElfManager.Instance.InitializeElf(CachedRigs[(int)type], RecordingPath(type), true, 0, true));
         }
     }
 }

@@ -27,13 +27,13 @@ namespace peltevan
 
         /// <summary>
         /// Showing means the cached rig at index 2, which matches ElfType.Wandering's value, is
-        /// active.
+        /// there and active.
         /// </summary>
         public bool IsWondering
         {
             get
             {
-                if (CachedRigs != null)
+                if (CachedRigs != null && CachedRigs.Count > 2)
                     return CachedRigs[2].gameObject.activeSelf;
                 return false;
             }
