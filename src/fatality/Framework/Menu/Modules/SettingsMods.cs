@@ -36,8 +36,7 @@ namespace fatality.Framework.Menu.Modules
         /// </summary>
         private static void CheckThemeFour(ref int nextState, ref int exitCode, ref int unusedInt, ref bool isTheme0, ref bool isTheme1, ref object unusedObject, ref bool isTheme2, ref bool isTheme3, ref bool isTheme4, ref bool isTheme5, ref bool isTheme6, ref bool isTheme7, ref bool isTheme8, ref bool isThemeWrap)
         {
-            bool matches = themeindex == 4f;
-            isTheme4 = matches;
+            isTheme4 = themeindex == 4f;
             int branch;
             if (isTheme4)
             {
@@ -50,8 +49,7 @@ namespace fatality.Framework.Menu.Modules
 
             // Base 22 plus branch, so a match gives 22 and no match gives 23; every check handler
             // uses this same base-plus-branch pattern.
-            int state = branch * 1 + 22;
-            nextState = state;
+            nextState = branch + 22;
             return;
         }
 
@@ -76,8 +74,7 @@ namespace fatality.Framework.Menu.Modules
             themeindex++;
             // After an increment this is true only if themeindex was -1 beforehand, since
             // ResetTheme and the normal steps keep it at 0 or above.
-            bool matches = themeindex == 0f;
-            isTheme0 = matches;
+            isTheme0 = themeindex == 0f;
             int branch;
             if (isTheme0)
             {
@@ -90,8 +87,7 @@ namespace fatality.Framework.Menu.Modules
 
             // Example: with themeindex at 2 before the call, it becomes 3, branch is 1, and
             // nextState becomes 15.
-            int state = branch * 1 + 14;
-            nextState = state;
+            nextState = branch + 14;
         }
 
         /// <summary>
@@ -99,8 +95,7 @@ namespace fatality.Framework.Menu.Modules
         /// </summary>
         private static void CheckThemeThree(ref int nextState, ref int exitCode, ref int unusedInt, ref bool isTheme0, ref bool isTheme1, ref object unusedObject, ref bool isTheme2, ref bool isTheme3, ref bool isTheme4, ref bool isTheme5, ref bool isTheme6, ref bool isTheme7, ref bool isTheme8, ref bool isThemeWrap)
         {
-            bool matches = themeindex == 3f;
-            isTheme3 = matches;
+            isTheme3 = themeindex == 3f;
             int branch;
             if (isTheme3)
             {
@@ -111,8 +106,7 @@ namespace fatality.Framework.Menu.Modules
                 branch = 1;
             }
 
-            int state = branch * 1 + 20;
-            nextState = state;
+            nextState = branch + 20;
         }
 
         /// <summary>
@@ -133,8 +127,7 @@ namespace fatality.Framework.Menu.Modules
         /// </summary>
         private static void CheckThemeTwo(ref int nextState, ref int exitCode, ref int unusedInt, ref bool isTheme0, ref bool isTheme1, ref object unusedObject, ref bool isTheme2, ref bool isTheme3, ref bool isTheme4, ref bool isTheme5, ref bool isTheme6, ref bool isTheme7, ref bool isTheme8, ref bool isThemeWrap)
         {
-            bool matches = themeindex == 2f;
-            isTheme2 = matches;
+            isTheme2 = themeindex == 2f;
             int branch;
             if (isTheme2)
             {
@@ -145,8 +138,7 @@ namespace fatality.Framework.Menu.Modules
                 branch = 1;
             }
 
-            int state = branch * 1 + 18;
-            nextState = state;
+            nextState = branch + 18;
         }
 
         /// <summary>
@@ -175,8 +167,7 @@ namespace fatality.Framework.Menu.Modules
         /// </summary>
         private static void CheckThemeFive(ref int nextState, ref int exitCode, ref int unusedInt, ref bool isTheme0, ref bool isTheme1, ref object unusedObject, ref bool isTheme2, ref bool isTheme3, ref bool isTheme4, ref bool isTheme5, ref bool isTheme6, ref bool isTheme7, ref bool isTheme8, ref bool isThemeWrap)
         {
-            bool matches = themeindex == 5f;
-            isTheme5 = matches;
+            isTheme5 = themeindex == 5f;
             int branch;
             if (isTheme5)
             {
@@ -187,8 +178,7 @@ namespace fatality.Framework.Menu.Modules
                 branch = 1;
             }
 
-            int state = branch * 1 + 24;
-            nextState = state;
+            nextState = branch + 24;
         }
 
         /// <summary>
@@ -207,8 +197,7 @@ namespace fatality.Framework.Menu.Modules
         /// </summary>
         private static void CheckThemeOne(ref int nextState, ref int exitCode, ref int unusedInt, ref bool isTheme0, ref bool isTheme1, ref object unusedObject, ref bool isTheme2, ref bool isTheme3, ref bool isTheme4, ref bool isTheme5, ref bool isTheme6, ref bool isTheme7, ref bool isTheme8, ref bool isThemeWrap)
         {
-            bool matches = themeindex == 1f;
-            isTheme1 = matches;
+            isTheme1 = themeindex == 1f;
             int branch;
             if (isTheme1)
             {
@@ -219,8 +208,7 @@ namespace fatality.Framework.Menu.Modules
                 branch = 1;
             }
 
-            int state = branch * 1 + 16;
-            nextState = state;
+            nextState = branch + 16;
         }
 
         /// <summary>
@@ -236,8 +224,7 @@ namespace fatality.Framework.Menu.Modules
             // Final write to menuoutlinecolor; it replaces the three Color32 values assigned
             // through the chains above.
             Main.menuoutlinecolor = new UnityEngine.Color(0.577f, 0.0084f, 0.84f);
-            bool matches = themeindex == 1f;
-            isTheme1 = matches;
+            isTheme1 = themeindex == 1f;
             int branch;
             if (isTheme1)
             {
@@ -249,8 +236,7 @@ namespace fatality.Framework.Menu.Modules
             }
 
             // Same numbers as CheckThemeOne: 16 on a match, 17 otherwise.
-            int state = branch * 1 + 16;
-            nextState = state;
+            nextState = branch + 16;
         }
 
         /// <summary>
@@ -271,8 +257,7 @@ namespace fatality.Framework.Menu.Modules
         {
             // Uses >= rather than ==, so any value from 9 upward counts as a match, including
             // values past 9.
-            bool matches = themeindex >= 9f;
-            isThemeWrap = matches;
+            isThemeWrap = themeindex >= 9f;
             int branch;
             if (isThemeWrap)
             {
@@ -283,8 +268,7 @@ namespace fatality.Framework.Menu.Modules
                 branch = 1;
             }
 
-            int state = branch * 1 + 32;
-            nextState = state;
+            nextState = branch + 32;
         }
 
         /// <summary>
@@ -342,8 +326,7 @@ namespace fatality.Framework.Menu.Modules
         /// </summary>
         private static void CheckThemeEight(ref int nextState, ref int exitCode, ref int unusedInt, ref bool isTheme0, ref bool isTheme1, ref object unusedObject, ref bool isTheme2, ref bool isTheme3, ref bool isTheme4, ref bool isTheme5, ref bool isTheme6, ref bool isTheme7, ref bool isTheme8, ref bool isThemeWrap)
         {
-            bool matches = themeindex == 8f;
-            isTheme8 = matches;
+            isTheme8 = themeindex == 8f;
             int branch;
             if (isTheme8)
             {
@@ -354,8 +337,7 @@ namespace fatality.Framework.Menu.Modules
                 branch = 1;
             }
 
-            int state = branch * 1 + 30;
-            nextState = state;
+            nextState = branch + 30;
         }
 
         /// <summary>
@@ -363,8 +345,7 @@ namespace fatality.Framework.Menu.Modules
         /// </summary>
         private static void CheckThemeSix(ref int nextState, ref int exitCode, ref int unusedInt, ref bool isTheme0, ref bool isTheme1, ref object unusedObject, ref bool isTheme2, ref bool isTheme3, ref bool isTheme4, ref bool isTheme5, ref bool isTheme6, ref bool isTheme7, ref bool isTheme8, ref bool isThemeWrap)
         {
-            bool matches = themeindex == 6f;
-            isTheme6 = matches;
+            isTheme6 = themeindex == 6f;
             int branch;
             if (isTheme6)
             {
@@ -375,8 +356,7 @@ namespace fatality.Framework.Menu.Modules
                 branch = 1;
             }
 
-            int state = branch * 1 + 26;
-            nextState = state;
+            nextState = branch + 26;
         }
 
         /// <summary>
@@ -394,8 +374,7 @@ namespace fatality.Framework.Menu.Modules
         /// </summary>
         private static void CheckThemeSeven(ref int nextState, ref int exitCode, ref int unusedInt, ref bool isTheme0, ref bool isTheme1, ref object unusedObject, ref bool isTheme2, ref bool isTheme3, ref bool isTheme4, ref bool isTheme5, ref bool isTheme6, ref bool isTheme7, ref bool isTheme8, ref bool isThemeWrap)
         {
-            bool matches = themeindex == 7f;
-            isTheme7 = matches;
+            isTheme7 = themeindex == 7f;
             int branch;
             if (isTheme7)
             {
@@ -406,8 +385,7 @@ namespace fatality.Framework.Menu.Modules
                 branch = 1;
             }
 
-            int state = branch * 1 + 28;
-            nextState = state;
+            nextState = branch + 28;
         }
 
         /// <summary>
