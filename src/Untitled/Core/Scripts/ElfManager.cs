@@ -33,11 +33,11 @@ public partial class ElfManager : MonoBehaviour
         }
         // The integer Random.Range excludes its upper bound, so with three idle rigs the index is
         // 0, 1 or 2.
-        VRRig vRRig = ReadyToRenderElfs[Random.Range(0, ReadyToRenderElfs.Count)];
+        VRRig rig = ReadyToRenderElfs[Random.Range(0, ReadyToRenderElfs.Count)];
         // Moving the rig between the lists stops it from being picked twice.
-        ReadyToRenderElfs.Remove(vRRig);
-        CurrentRenderedElfs.Add(vRRig);
-        StartCoroutine(InitializeElf(vRRig, path, doSound, soundTick, disableAfter));
+        ReadyToRenderElfs.Remove(rig);
+        CurrentRenderedElfs.Add(rig);
+        StartCoroutine(InitializeElf(rig, path, doSound, soundTick, disableAfter));
     }
 
     private static IEnumerator RenderStartupElfs()
