@@ -26,15 +26,14 @@ namespace peltevan
         public bool Initialized = false;
 
         /// <summary>
-        /// Showing means the cached rig at index 2, which matches ElfType.Wandering's value, is
-        /// there and active.
+        /// Showing means the cached rig for ElfType.Wandering is there and active.
         /// </summary>
         public bool IsWondering
         {
             get
             {
-                if (CachedRigs != null && CachedRigs.Count > 2)
-                    return CachedRigs[2].gameObject.activeSelf;
+                if (CachedRigs != null && CachedRigs.Count > (int)ElfType.Wandering)
+                    return CachedRigs[(int)ElfType.Wandering].gameObject.activeSelf;
                 return false;
             }
         }
